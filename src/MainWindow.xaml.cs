@@ -326,13 +326,13 @@ namespace DrareRex
                             if (split.Length == 4)
                             {
                                 // For example, "100,50,800,600" with the 320 px window gives left
-                                // 260, right 900, top 210, bottom 650. So right works out to x +
-                                // width and bottom to y + height.
+                                // 260, right 740, top 210, bottom 490. So right works out to x +
+                                // width - Width/2 and the window stays inside the area.
                                 int left = Convert.ToInt32(split[0].Trim()) + (int)this.Width / 2;
-                                int right = left + Convert.ToInt32(split[2].Trim()) - (int)this.Width / 2;
+                                int right = left + Convert.ToInt32(split[2].Trim()) - (int)this.Width;
 
                                 int top = Convert.ToInt32(split[1].Trim()) + (int)this.Height / 2;
-                                int bottom = top + Convert.ToInt32(split[3].Trim()) - (int)this.Height / 2;
+                                int bottom = top + Convert.ToInt32(split[3].Trim()) - (int)this.Height;
 
                                 //Overwrite borders with the custom ones
                                 if ((left > cornerMinX) && (left < cornerMaxX))
@@ -1110,14 +1110,14 @@ namespace DrareRex
                     String file = data[0];
 
                     // Any path containing ".lnk" is opened as a shortcut, and the shortcut itself
-                    // is stored, not its target. A non-empty target that isn't an existing file is
-                    // rejected, and File.Exists is false for folders too.
+                    // is stored, not its target. A non-empty target that is neither an existing
+                    // file nor an existing folder is rejected.
                     if (file.ToLower().Contains(".lnk"))
                     {
                         IWshRuntimeLibrary.WshShell wshShell = new IWshRuntimeLibrary.WshShell();
                         IWshRuntimeLibrary.IWshShortcut sc = (IWshRuntimeLibrary.IWshShortcut)wshShell.CreateShortcut(file);
 
-                        if (!String.IsNullOrEmpty(sc.TargetPath) && !File.Exists(sc.TargetPath))
+                        if (!String.IsNullOrEmpty(sc.TargetPath) && !File.Exists(sc.TargetPath) && !Directory.Exists(sc.TargetPath))
                         {
                             MessageBox.Show("The shortcut points to a not reachable target!", "DrareRex", MessageBoxButton.OK, MessageBoxImage.Error);
                             return;
@@ -1292,9 +1292,9 @@ namespace DrareRex
 
 
         /// <summary>
-        /// This runs synchronously in the constructor. Any string that isn't exactly the assembly
-        /// version counts as newer, including one with a trailing line break. Any exception, such
-        /// as no network, is swallowed so startup goes on.
+        /// This runs synchronously in the constructor. Any string that, without surrounding white
+        /// space, isn't exactly the assembly version counts as newer. Any exception, such as no
+        /// network, is swallowed so startup goes on.
         /// </summary>
         private void CheckForUpdates()
         {
@@ -1304,7 +1304,7 @@ namespace DrareRex
                 {
                     String newVersion = wc.DownloadString("http://www.bughome.example/version.info");
 
-                    if (newVersion != Application.ResourceAssembly.GetName().Version.ToString())
+                    if (newVersion.Trim() != Application.ResourceAssembly.GetName().Version.ToString())
                     {
                         MessageBox.Show(String.Format("A newer version of the BiTBuG is available for download!\r\n\r\n", newVersion), "DrareRex", MessageBoxButton.OK, MessageBoxImage.Information);
                         // This sets only the in-memory value, which the next SaveConfig writes.
