@@ -210,7 +210,7 @@ namespace DrareRex
                 }
                 else
                 {
-                    ShortcutHelper.DeleteShortcutFromStartGroup();
+                    ShortcutHelper.DeleteShortcutFromStartupGroup();
                 }
 
                 uri = new Uri("/DrareRex;component/Images/Debug-Bug-icon-Active.png", UriKind.RelativeOrAbsolute);

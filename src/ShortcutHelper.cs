@@ -24,7 +24,7 @@ namespace DrareRex
             sc.Save();
         }
 
-        public static void DeleteShortcutFromStartGroup()
+        public static void DeleteShortcutFromStartupGroup()
         {
             if (File.Exists(ShortcutPath()))
             {
