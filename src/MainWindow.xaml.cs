@@ -902,11 +902,11 @@ namespace DrareRex
                 // A setting whose key contains "image" in any case is a slot, and it fills the
                 // control whose Name equals the key exactly. Empty values and paths that no longer
                 // exist leave the slot blank.
-                foreach (DataRow config in Configuration.GetConfigTable().Rows)
+                foreach (DataRow setting in Configuration.GetConfigTable().Rows)
                 {
-                    if (config.Field<String>("Key").ToLower().Contains("image"))
+                    if (setting.Field<String>("Key").ToLower().Contains("image"))
                     {
-                        String value = config.Field<Object>("value").ToString();
+                        String value = setting.Field<Object>("value").ToString();
 
                         if (value != "")
                         {
@@ -924,7 +924,7 @@ namespace DrareRex
                                         {
                                             Image control = (Image)grid.Children[i];
 
-                                            if (control.Name == config.Field<String>("Key"))
+                                            if (control.Name == setting.Field<String>("Key"))
                                             {
                                                 control.Source = ImageHelper.BitmapToImageSource(bitmap, System.Drawing.Imaging.ImageFormat.Png);
 
@@ -1144,11 +1144,11 @@ namespace DrareRex
 
                         // Both values are read before either is written; otherwise one path would
                         // be overwritten before it is copied.
-                        String tempControl1 = Configuration.GetConfig(draggedControl.Name).ToString();
-                        String tempControl2 = Configuration.GetConfig(control.Name).ToString();
+                        String draggedValue = Configuration.GetConfig(draggedControl.Name).ToString();
+                        String targetValue = Configuration.GetConfig(control.Name).ToString();
 
-                        Configuration.SetConfig(draggedControl.Name, tempControl2);
-                        Configuration.SetConfig(control.Name, tempControl1);
+                        Configuration.SetConfig(draggedControl.Name, targetValue);
+                        Configuration.SetConfig(control.Name, draggedValue);
                         Configuration.SaveConfig();
 
                         ImageSource temp1 = draggedControl.Source;
