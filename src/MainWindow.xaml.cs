@@ -1082,7 +1082,7 @@ namespace DrareRex
                     try
                     {
                         Image control = (Image)sender;
-                        DragDrop.DoDragDrop(control, "INTERNAL INAGE SWITCH;" + control.Name, DragDropEffects.All);
+                        DragDrop.DoDragDrop(control, "INTERNAL IMAGE SWITCH;" + control.Name, DragDropEffects.All);
                     }
                     catch (Exception)
                     {
@@ -1134,10 +1134,10 @@ namespace DrareRex
                 {
                     String textValue = e.Data.GetData(DataFormats.Text).ToString();
 
-                    // Text of the form "INTERNAL INAGE SWITCH;<name>" comes from
+                    // Text of the form "INTERNAL IMAGE SWITCH;<name>" comes from
                     // Item_PreviewMouseDown. It swaps stored paths, icons and tooltips between the
                     // two slots. Dropping on the source slot changes nothing.
-                    if (textValue.Contains("INTERNAL INAGE SWITCH"))
+                    if (textValue.Contains("INTERNAL IMAGE SWITCH"))
                     {
                         String[] split = textValue.Split(';');
                         Image draggedControl = (Image)mainGrid.FindName(split[1]);
