@@ -174,7 +174,6 @@ namespace DrareRex
 
                 config.ShowDialog();
 
-                config = null;
                 Configuration.SaveConfig();
                 LoadConfiguration();
             }
@@ -1225,8 +1224,7 @@ namespace DrareRex
                             }
                             else
                             {
-                                int slash = 0;
-                                slash = tempValue.LastIndexOf('\\');
+                                int slash = tempValue.LastIndexOf('\\');
                                 
                                 // A name without a backslash, or with one only at position 0, is
                                 // ignored.
@@ -1241,8 +1239,6 @@ namespace DrareRex
                                 }
                             }
                         }
-
-                        dialog = null;
                     }
                 }
 
