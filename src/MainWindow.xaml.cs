@@ -216,11 +216,19 @@ namespace DrareRex
                 theBugActive = new BitmapImage(uri);
 
                 // A custom overlay replaces the active image only when it is switched on and a
-                // path is set. new Uri(string) needs an absolute path or URI.
+                // path is set. new Uri(string) needs an absolute path or URI. An overlay that
+                // can't be loaded keeps the default active image, and the rest still applies.
                 if ((Convert.ToBoolean(Configuration.GetConfig("UseCustomOverlayer"))) && (!string.IsNullOrEmpty(Configuration.GetConfig("Overlayer").ToString())))
                 {
-                    uri = new Uri(Configuration.GetConfig("Overlayer").ToString());
-                    theBugActive = new BitmapImage(uri);
+                    try
+                    {
+                        uri = new Uri(Configuration.GetConfig("Overlayer").ToString());
+                        theBugActive = new BitmapImage(uri);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show("Sorry, the overlayer image couldn't be loaded!\r\n\r\n" + ex.Message, "DrareRex", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
                 }
 
                 // This is the static handle AddItems, AddTool and RemoveTool use to reach
