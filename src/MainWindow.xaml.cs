@@ -961,6 +961,10 @@ namespace DrareRex
                                         }
                                     }
                                 }
+
+                                // Icon.FromHandle doesn't own the handle, so the shell's icon is
+                                // freed here.
+                                Win32Helper.DestroyIcon(shfi.hIcon);
                             }
                         }
                     }
@@ -1009,6 +1013,8 @@ namespace DrareRex
                         control.SetValue(ToolTipService.ToolTipProperty, toolTipString);
                     }
                 }
+
+                Win32Helper.DestroyIcon(shfi.hIcon);
 
                 Configuration.SetConfig(control.Name, file);
                 Configuration.SaveConfig();

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace DrareRex
 {
     /// <summary>
-    /// The shell32 call that gives the icon of a file or folder.
+    /// The shell32 call that gives the icon of a file or folder, and the user32 call that frees it.
     /// </summary>
     public static class Win32Helper
     {
@@ -29,5 +29,11 @@ namespace DrareRex
 
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr SHGetFileInfo(String pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbFileInfo, uint uFlags);
+
+        /// <summary>
+        /// Frees an icon handle that SHGetFileInfo returned.
+        /// </summary>
+        [DllImport("user32.dll")]
+        public static extern bool DestroyIcon(IntPtr hIcon);
     }
 }
